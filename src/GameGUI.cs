@@ -86,6 +86,8 @@ public class GameGUI: MonoBehaviour {
     public int BoostBarCount=0;
     public float t = 0.0f;
     public float ww;
+    // Base address of the leaderboard service; each call adds its method's name.
+    public string ScoreoidUrl = "https://api.scoreoid.com/v1/";
 	
 	public void Start(){
 	    cameraBool = true;
@@ -511,7 +513,7 @@ public class GameGUI: MonoBehaviour {
 	/// reply with no external resolver.
 	/// </summary>
 	public IEnumerator CreatePlayer(string PName) {   
-		string url = "https://api.scoreoid.com/v1/createPlayer";
+		string url = ScoreoidUrl + "createPlayer";
         WWWForm form = new WWWForm();
         form.AddField("api_key", "YOUR_SCOREOID_API_KEY");
         form.AddField("game_id", "YOUR_SCOREOID_GAME_ID");
@@ -554,7 +556,7 @@ var scoreXmlDoc = new XmlDocument();
 	
 	public IEnumerator SendScore(string PName) {  
 	Debug.Log("Sending Score");
-		string url = "https://api.scoreoid.com/v1/createScore";
+		string url = ScoreoidUrl + "createScore";
          
         WWWForm form = new WWWForm();
         form.AddField("api_key", "YOUR_SCOREOID_API_KEY");
@@ -573,7 +575,7 @@ var scoreXmlDoc = new XmlDocument();
         }
     }
 	public IEnumerator GetPlayer() {
-        string url = "https://api.scoreoid.com/v1/getPlayer";
+        string url = ScoreoidUrl + "getPlayer";
          
         WWWForm form = new WWWForm();
         form.AddField("api_key", "YOUR_SCOREOID_API_KEY");
@@ -593,7 +595,7 @@ var scoreXmlDoc = new XmlDocument();
 	
 
 	public IEnumerator GetBestScore() {
-        string url = "https://api.scoreoid.com/v1/getBestScores";         
+        string url = ScoreoidUrl + "getBestScores";         
         WWWForm form = new WWWForm();
         form.AddField("api_key", "YOUR_SCOREOID_API_KEY");
         form.AddField("game_id", "YOUR_SCOREOID_GAME_ID");

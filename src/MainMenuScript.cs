@@ -114,6 +114,9 @@ public class MainMenuScript: MonoBehaviour
 		// width to keep the button near square.
 		SoundBtnRect = new LTRect(0.9f*w, 0.03f*h, 0.06f*w, 0.05f*w);
 		TileRect = new LTRect(0*w, 0.075f*h, 0.55f*w, 0.206f*h);
+		// The About window covers the screen; its button sits left of the sound toggle.
+		AboutWindowRect = new LTRect(0, 0, w, h);
+		AboutBtnRect = new LTRect(0.82f*w, 0.03f*h, 0.06f*w, 0.05f*w);
 
 	}
 
@@ -166,6 +169,8 @@ public class MainMenuScript: MonoBehaviour
 			isLoading = true;
 			Application.LoadLevel(1);
 		}
+		if (khtm && GUI.Button (AboutBtnRect.rect, "", AboutBtnStyle))
+			showAbout = true;
 	}
 	public virtual void ShowAboutWindow ()
 	{

@@ -1,0 +1,2 @@
+//Which way a traffic vehicle changes lane after it is placed
+public enum CarDirection { Normal, Right, Left }
