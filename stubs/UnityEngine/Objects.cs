@@ -33,7 +33,8 @@ namespace UnityEngine {
 		public GameObject(string name) {
 			this.name = name;
 			activeSelf = true;
-			transform = AddComponent<Transform>();
+			transform = new Transform { gameObject = this };
+			components.Add(transform);
 			Host.scene.Add(this);
 		}
 
