@@ -15,13 +15,19 @@ public class RoadTests : GameTest {
 		car.transform.position = new Vector3(-57.5f, 0, z);
 	}
 
+	// Drives the car to z and checks that the named object was placed in a lane within the range ahead.
+	Transform PlacedAhead(float z, string name, float nearest, float farthest) {
+		Place(z);
+		Run("frames");
+		Transform placed = Named(name).transform;
+		Assert.InRange(placed.position.z, z + nearest, z + farthest);
+		Assert.Contains(placed.position.x, Lanes);
+		return placed;
+	}
+
 	[Fact]
 	public void NitroIsPlacedAheadAndGivesTwoSecondsOfBoost() {
-		Place(700);
-		Run("frames");
-		Transform nitro = Named("Nitro").transform;
-		Assert.InRange(nitro.position.z, 1100, 1149);
-		Assert.Contains(nitro.position.x, Lanes);
+		Transform nitro = PlacedAhead(700, "Nitro", 400, 449);
 
 		car.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 20);
 		nitro.position = car.transform.position;
@@ -38,11 +44,7 @@ public class RoadTests : GameTest {
 
 	[Fact]
 	public void CoinsAreCollectedOnceAndShownAgainAtTheNextPlacement() {
-		Place(650);
-		Run("frames");
-		Transform pyramid = Named("CoinPyramid").transform;
-		Assert.InRange(pyramid.position.z, 950, 1049);
-		Assert.Contains(pyramid.position.x, Lanes);
+		Transform pyramid = PlacedAhead(650, "CoinPyramid", 300, 399);
 		Assert.Equal(pyramid.position.z, Named("Pyramid").transform.position.z);
 
 		car.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 60);

@@ -83,12 +83,16 @@ namespace UnityEngine {
 							Send(mine.gameObject, "OnTriggerEnter", other);
 							Send(other.gameObject, "OnTriggerEnter", mine);
 						} else
-							Send(body.gameObject, "OnCollisionEnter", new Collision { contacts = new[] { new ContactPoint { otherCollider = other } } });
+							Send(body.gameObject, "OnCollisionEnter", Contact(other));
 					}
 			}
 			foreach (Tuple<BoxCollider, BoxCollider> pair in touching.Where(p => !now.Contains(p) && !p.Item1.isTrigger && !p.Item2.isTrigger))
-				Send(Body(pair.Item1), "OnCollisionExit", new Collision { contacts = new[] { new ContactPoint { otherCollider = pair.Item2 } } });
+				Send(Body(pair.Item1), "OnCollisionExit", Contact(pair.Item2));
 			touching = now;
+		}
+
+		static Collision Contact(Collider other) {
+			return new Collision { contacts = new[] { new ContactPoint { otherCollider = other } } };
 		}
 
 		static GameObject Body(BoxCollider box) {
