@@ -321,7 +321,8 @@ public class GameGUI: MonoBehaviour {
         GUI.Label(new Rect(0.3f * width, 0.4f * height, 0.35f * width, 0.1f * height), coinsStr, MainGUI);
         // The restart and menu buttons add this run's coins to the saved total and then reset game
         // data. SaveCoins has to come before ResetGameData, or the run's coins would be lost.
-        // timeScale is set back to 1 because the end of the entry tween froze it at 0.
+        // timeScale is set back to 1 because the end of the entry tween froze it at 0; Menu also
+        // runs the audio again that the crash paused, as the race's Awake does for Restart.
         if (GUI.Button(new Rect(0.46f * width, 0.9f * height, 0.25f * width, 0.071f * height), "", GORestartBtnStyle)) {
 			Time.timeScale=1;
             GameState = GameStates.LOADING;
@@ -338,6 +339,8 @@ public class GameGUI: MonoBehaviour {
 			GameControl.GetInstance().ResetGameData();
 			isScorePosted=false;
 			Time.timeScale=1;
+            if (GameControl.GetInstance().VolumeOn)
+                AudioListener.pause = false;
             Application.LoadLevel(1);
         }
         GUI.EndGroup();
@@ -387,10 +390,13 @@ public class GameGUI: MonoBehaviour {
         }
 
         // Leaving from pause does not call SaveCoins, so coins from this run are not added to the
-        // stored total. Time.timeScale is not reset here either.
+        // stored total. Time and audio run again, as on Resume, since the pause froze them.
         if (GUI.Button(new Rect(0.26f * width, 0.43f * height, 0.464f * width, 0.1f*width), "", MenuBtnStyle)) {
 			if(!ShowAds)
 				ShowAds=true;
+            Time.timeScale = 1;
+            if (GameControl.GetInstance().VolumeOn)
+                AudioListener.pause = false;
             Application.LoadLevel(1);
             GameState = GameStates.LOADING;
             GameControl.GetInstance().ResetGameData();

@@ -340,7 +340,7 @@ public class PlayerCar_Script : MonoBehaviour {
 		// torque up to topSpeed. deltaTime*15 is a 0.25 step per frame at 60 fps.
 		for (int i = 0; i < Input.touchCount; i++) {
 			//If the touch scilent on the race pedal
-			if (Input.GetTouch (i).phase != TouchPhase.Ended) {
+			if (Input.GetTouch (i).phase != TouchPhase.Ended && Input.GetTouch (i).phase != TouchPhase.Canceled) {
 				if (RacePedal.HitTest (Input.GetTouch (i).position)) {
 					//Assigning input value to use as the torque value
 					input = Mathf.Lerp(input,1,Time.deltaTime*15);
@@ -357,30 +357,27 @@ public class PlayerCar_Script : MonoBehaviour {
 						topSpeed=300;
 					EngineTorque=800;
 				}
-			} else if (Input.GetTouch (i).phase == TouchPhase.Ended) {
-				// Only the frame where the touch ends takes one step toward 0. Later frames ease
-				// input back to 0.6.
-				if (RacePedal.HitTest (Input.GetTouch (i).position)) {
+			} else if (Input.GetTouch (i).phase == TouchPhase.Ended || Input.GetTouch (i).phase == TouchPhase.Canceled) {
+				// Any touch ending or cancelling lets go of the pedal, since the finger may have slid
+				// off it first; a finger still on it takes it again. Only the frame where the touch
+				// ends takes one step toward 0. Later frames ease input back to 0.6.
 					//Assigning input value to use as the torque value
 					input = Mathf.Lerp(input,0,Time.deltaTime*15);
 					//Just to avoid continouus addition to mileage until the touch is in place
 					Gased=false;
 
 					topSpeed=60;
-				}
 			}
-			if (Input.GetTouch (i).phase != TouchPhase.Ended) {
+			if (Input.GetTouch (i).phase != TouchPhase.Ended && Input.GetTouch (i).phase != TouchPhase.Canceled) {
 				if (BrakePedal.HitTest (Input.GetTouch (i).position)) {
 					//Assigning torque to the wheel to induce the force
 					BackRightWheel.brakeTorque = 1000;
 					BackLeftWheel.brakeTorque = 1000;
 				}
-			} else if (Input.GetTouch (i).phase == TouchPhase.Ended) {
-				if (BrakePedal.HitTest (Input.GetTouch (i).position)) {
-					//Making the brakes above back to zero
+			} else if (Input.GetTouch (i).phase == TouchPhase.Ended || Input.GetTouch (i).phase == TouchPhase.Canceled) {
+					//Making the brakes above back to zero, as the race pedal does
 					BackRightWheel.brakeTorque = 0;
 					BackLeftWheel.brakeTorque = 0;
-				}
 			}
 		}
 		
@@ -389,9 +386,13 @@ public class PlayerCar_Script : MonoBehaviour {
 			BackRightWheel.brakeTorque = 4000;
 			BackLeftWheel.brakeTorque = 4000;
 		}
-		// At exactly topSpeed neither branch runs, and the torque keeps its last value. Example:
-		// 800 torque, gear ratio 4, input 1 gives 200 before SteerCar scales it.
-		if (CurrentSpeed < topSpeed) {
+		if (Input.GetKeyUp (KeyCode.Space)) {
+			BackRightWheel.brakeTorque = 0;
+			BackLeftWheel.brakeTorque = 0;
+		}
+		// At exactly topSpeed neither branch runs, and the torque keeps its last value; once crashed
+		// it stays cut. Example: 800 torque, gear ratio 4, input 1 gives 200 before SteerCar scales it.
+		if (CurrentSpeed < topSpeed && !GameControl.GetInstance().isCrashed) {
 			FrontRightWheel.motorTorque = ((EngineTorque / GearRatio [CurrentGear]) * input);
 			FrontLeftWheel.motorTorque = ((EngineTorque / GearRatio [CurrentGear]) * input);
 		}
@@ -626,32 +627,32 @@ public class PlayerCar_Script : MonoBehaviour {
 			switch(RndTrack)
 			{
 			case 1: 
-				TruckInstances[truckCount].transform.position= new Vector3(TruckPosCenter,CarPosY,TrafficVehiclePos);
+				TruckInstances[truckCount].transform.position= new Vector3(TruckPosCenter,TruckPosY,TrafficVehiclePos);
 				//Placing it in the specified x,y ,z co-ordinates 
 				
 				TruckInstanceScripts[truckCount].setPosition(CarDirection.Normal,CarPosition.Center);
 				break;
-			case 2: TruckInstances[truckCount].transform.position= new Vector3(TruckPosCenter,CarPosY,TrafficVehiclePos);
+			case 2: TruckInstances[truckCount].transform.position= new Vector3(TruckPosCenter,TruckPosY,TrafficVehiclePos);
 				TruckInstanceScripts[truckCount].setPosition(CarDirection.Right,CarPosition.Center);
 				break;
 				
-			case 3: TruckInstances[truckCount].transform.position= new Vector3(TruckPosCenter ,CarPosY,TrafficVehiclePos);
+			case 3: TruckInstances[truckCount].transform.position= new Vector3(TruckPosCenter ,TruckPosY,TrafficVehiclePos);
 				TruckInstanceScripts[truckCount].setPosition(CarDirection.Left,CarPosition.Center);
 				break;
 				
-			case 4: TruckInstances[truckCount].transform.position= new Vector3(TruckPosLeft ,CarPosY,TrafficVehiclePos);
+			case 4: TruckInstances[truckCount].transform.position= new Vector3(TruckPosLeft ,TruckPosY,TrafficVehiclePos);
 				
 				TruckInstanceScripts[truckCount].setPosition(CarDirection.Right,CarPosition.Left);
 				
 				break;
-			case 5: TruckInstances[truckCount].transform.position= new Vector3(TruckPosLeft ,CarPosY,TrafficVehiclePos);
+			case 5: TruckInstances[truckCount].transform.position= new Vector3(TruckPosLeft ,TruckPosY,TrafficVehiclePos);
 				
 				TruckInstanceScripts[truckCount].setPosition(CarDirection.Normal,CarPosition.Left);
 				break;
-			case 6: TruckInstances[truckCount].transform.position= new Vector3(TruckPosRight,CarPosY,TrafficVehiclePos);
+			case 6: TruckInstances[truckCount].transform.position= new Vector3(TruckPosRight,TruckPosY,TrafficVehiclePos);
 				TruckInstanceScripts[truckCount].setPosition(CarDirection.Left,CarPosition.Right);
 				break;
-			case 7: TruckInstances[truckCount].transform.position= new Vector3(TruckPosRight,CarPosY,TrafficVehiclePos);
+			case 7: TruckInstances[truckCount].transform.position= new Vector3(TruckPosRight,TruckPosY,TrafficVehiclePos);
 				
 				TruckInstanceScripts[truckCount].setPosition(CarDirection.Normal,CarPosition.Right);
 				break;

@@ -69,10 +69,12 @@ public class DialogTests : GameTest {
 		GameOver(500);
 		Assert.Equal(500, PlayerPrefs.GetInt(GameControl.BEST_SCORE_KEY));
 		Assert.Contains("Label 500 ", Screen);
+		Assert.True(AudioListener.pause);
 		Run("click 680 670", "frames");
 		Assert.Contains("Label Loading...", Screen);
 		Assert.Equal(13, PlayerPrefs.GetInt(GameControl.COINS_KEY));
 		Assert.Equal(1, Application.loadedLevel);
+		Assert.False(AudioListener.pause);
 	}
 
 	[Fact]
@@ -102,5 +104,7 @@ public class DialogTests : GameTest {
 		Assert.Contains("Label Loading...", Screen);
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Equal(10, PlayerPrefs.GetInt(GameControl.COINS_KEY));
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(AudioListener.pause);
 	}
 }

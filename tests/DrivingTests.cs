@@ -53,6 +53,11 @@ public class DrivingTests : GameTest {
 		Run("lift", "frames");
 		Assert.Equal(60, car.topSpeed);
 		Assert.Equal(0, car.BackLeftWheel.brakeTorque);
+		Run("touch 340 650", "touch 930 650", "frames");
+		Host.Slide(640, 300);
+		Run("frames", "lift", "frames");
+		Assert.Equal(60, car.topSpeed);
+		Assert.Equal(0, car.BackLeftWheel.brakeTorque);
 	}
 
 	[Fact]

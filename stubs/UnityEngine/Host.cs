@@ -91,6 +91,12 @@ namespace UnityEngine {
 			Input.fingers.Add(new Touch { position = new Vector2(x, Screen.height - y), phase = TouchPhase.Began });
 		}
 
+		// Every finger slides to a GUI point.
+		public static void Slide(float x, float y) {
+			for (int i = 0; i < Input.fingers.Count; i++)
+				Input.fingers[i] = new Touch { position = new Vector2(x, Screen.height - y), phase = TouchPhase.Moved };
+		}
+
 		public static void Lift() {
 			for (int i = 0; i < Input.fingers.Count; i++)
 				Input.fingers[i] = new Touch { position = Input.fingers[i].position, phase = TouchPhase.Ended };
@@ -99,8 +105,8 @@ namespace UnityEngine {
 		public static void Key(KeyCode key, bool held) {
 			if (held)
 				Input.keys.Add(key);
-			else
-				Input.keys.Remove(key);
+			else if (Input.keys.Remove(key))
+				Input.keysUp.Add(key);
 		}
 
 		public static void Tilt(float x) { Input.acceleration = new Vector3(x, 0, 0); }

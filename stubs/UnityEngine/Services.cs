@@ -23,6 +23,7 @@ namespace UnityEngine {
 	public static class Input {
 		internal static readonly List<Touch> fingers = new List<Touch>();
 		internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+		internal static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
 		internal static float horizontal;
 
 		public static Vector3 acceleration { get; internal set; }
@@ -30,10 +31,13 @@ namespace UnityEngine {
 		public static int touchCount { get { return fingers.Count; } }
 		public static Touch GetTouch(int index) { return fingers[index]; }
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
+		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
 		public static float GetAxis(string axisName) { return (axisName == "Horizontal") ? horizontal : 0; }
 
-		// A touch is Began on its first frame and Stationary after; an Ended one is gone.
+		// A touch is Began on its first frame and Stationary after; an Ended one is gone. A key is
+		// up only in the frame after its release.
 		internal static void NextFrame() {
+			keysUp.Clear();
 			fingers.RemoveAll(t => t.phase == TouchPhase.Ended);
 			for (int i = 0; i < fingers.Count; i++)
 				fingers[i] = new Touch { position = fingers[i].position, phase = TouchPhase.Stationary };
