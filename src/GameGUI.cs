@@ -421,7 +421,8 @@ public class GameGUI: MonoBehaviour {
     }
     /// <summary>
     /// This is the completion callback for the dialog tweens. PAUSED freezes time but does not
-    /// change the state. RUNNING hands control back to the HUD. Other states do nothing.
+    /// change the state. RUNNING hands control back to the HUD with time running, even where a
+    /// slide-in that ended after Resume froze it. Other states do nothing.
     /// </summary>
     public virtual void OnAnimEnd(GameStates state) {
 
@@ -429,7 +430,7 @@ public class GameGUI: MonoBehaviour {
             case GameStates.RUNNING:
                 {
                     GameState = state;
-
+                    Time.timeScale = 1;
                 }
                 break;
             case GameStates.PAUSED:
@@ -538,8 +539,8 @@ var scoreXmlDoc = new XmlDocument();
 
 
 			// An <error> element means the request was rejected. Only the duplicate-username
-			// message reopens the name dialog, and other errors are ignored. On success,
-			// PlayerName is saved rather than PName.
+			// message reopens the name dialog, and other errors are ignored. On success, the
+			// created name is saved.
 			XmlNodeList NodesLst = scoreXmlDoc.GetElementsByTagName("error"); 
             if (NodesLst.Count > 0) {
                 string Error = NodesLst[0].InnerText; 
@@ -549,7 +550,7 @@ var scoreXmlDoc = new XmlDocument();
                 }
             } else {
                 Debug.Log("Request Completed!: " + www.text); 
-                PlayerPrefs.SetString(GameControl.PLAYER_NAME_KEY, PlayerName);
+                PlayerPrefs.SetString(GameControl.PLAYER_NAME_KEY, PName);
                 PlayerPrefs.SetInt(GameControl.PLAYER_EXISTS_KEY, 1);
                 PlayerPrefs.Save();
                 MainDialog = true;

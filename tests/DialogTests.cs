@@ -92,6 +92,9 @@ public class DialogTests : GameTest {
 		Run("frames 40");
 		Assert.Contains("Button Pause", Screen);
 		Assert.DoesNotContain("PauseDlgBg", Screen);
+		Run("click 1240 120", "frames 11", "click 1100 250", "frames 60");
+		Assert.Equal(1, Time.timeScale);
+		Assert.Contains("Button Pause", Screen);
 	}
 
 	[Fact]

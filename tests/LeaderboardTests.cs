@@ -51,7 +51,7 @@ public class LeaderboardTests : GameTest {
 	public void CallsStoreThePlayerAndTheBestScoreFromWhatWasPosted() {
 		using (new ScoreoidServer(new Uri(gui.ScoreoidUrl).Port)) {
 			Post(70, gui.CreatePlayer("ann"), () => PlayerPrefs.GetInt(GameControl.PLAYER_EXISTS_KEY) == 1);
-			Assert.True(PlayerPrefs.HasKey(GameControl.PLAYER_NAME_KEY));
+			Assert.Equal("ann", PlayerPrefs.GetString(GameControl.PLAYER_NAME_KEY));
 			Post(90, gui.CreatePlayer("bob"), () => Regex.Matches(output.ToString(), "Request Completed!").Count == 2);
 			Post(0, gui.CreatePlayer("ann"), () => (bool)Field("ShowDialog"));
 			Assert.Equal("ann already exists enter another name.", Field("lblString"));
