@@ -357,7 +357,7 @@ public class PlayerCar_Script : MonoBehaviour {
 						topSpeed=300;
 					EngineTorque=800;
 				}
-			} else if (Input.GetTouch (i).phase == TouchPhase.Ended || Input.GetTouch (i).phase == TouchPhase.Canceled) {
+			} else {
 				// Any touch ending or cancelling lets go of the pedal, since the finger may have slid
 				// off it first; a finger still on it takes it again. Only the frame where the touch
 				// ends takes one step toward 0. Later frames ease input back to 0.6.
@@ -374,7 +374,7 @@ public class PlayerCar_Script : MonoBehaviour {
 					BackRightWheel.brakeTorque = 1000;
 					BackLeftWheel.brakeTorque = 1000;
 				}
-			} else if (Input.GetTouch (i).phase == TouchPhase.Ended || Input.GetTouch (i).phase == TouchPhase.Canceled) {
+			} else {
 					//Making the brakes above back to zero, as the race pedal does
 					BackRightWheel.brakeTorque = 0;
 					BackLeftWheel.brakeTorque = 0;
