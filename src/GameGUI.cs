@@ -17,7 +17,7 @@ public class GameGUI: MonoBehaviour {
 	private string lblString="Enter Name";
 	
 	private int currentSpeed;
-	//GUI Ttextures
+	//GUI Textures
 	private Texture2D LoadingTex;
     private Texture2D DialogBgTex;
     private Texture2D PauseDlgTex;
@@ -81,7 +81,7 @@ public class GameGUI: MonoBehaviour {
     private bool StartAnimation = true;
     private bool EndAnimation;
     private bool ShowAds=false;
-	private bool AddBool;
+	private bool SavePausePref;
 	
     public int BoostBarCount=0;
     public float t = 0.0f;
@@ -181,8 +181,6 @@ public class GameGUI: MonoBehaviour {
         // The pause panel starts just off the right edge at x = w. It is 0.98*h wide, so its size
         // follows screen height rather than width.
         PauseDlgRect = new LTRect(w, 0, 0.98f * h, h);
-        int Anywidth = (int)(DialogsBgRect.rect.width);
-        int Anyheight = (int)(DialogsBgRect.rect.height);
         // The game-over frames start off-screen: the big frame is above the screen, at y = -h, and
         // the small frame is past the right edge, at x = w.
         GOBigFrameRect = new LTRect(0.10f * h, -h, 0.99f * h, h);
@@ -196,7 +194,7 @@ public class GameGUI: MonoBehaviour {
 		// CrashTimeNoted makes only the first one switch to OVER and record StartTime. Each copy
 		// pauses audio one second after it starts.
 		if(GameControl.GetInstance().isCrashed)
-			StartCoroutine(BikeCrashed());
+			StartCoroutine(CarCrashed());
 		
 		// Speed is the magnitude of the rigidbody velocity, cut to an int; it drives the needle
 		// angle in ShowHUD as well as the cap check below.
@@ -236,7 +234,7 @@ public class GameGUI: MonoBehaviour {
     /// ShowGameOverDialog plays its entry tweens. Audio is paused after a one-second wait, so crash
     /// sounds can finish.
     /// </summary>
-    public IEnumerator BikeCrashed() {
+    public IEnumerator CarCrashed() {
         if (!CrashTimeNoted) {
             StartAnimation = true;
             GameState = GameStates.OVER;
@@ -252,9 +250,8 @@ public class GameGUI: MonoBehaviour {
 	public void OnGUI(){	
     // Resets GUI alpha to fully opaque every frame, so a tint left from an earlier pass does not
     // carry over.
-    float a = 1.0f; 
      Color c = GUI.color;
-     c.a = a; 
+     c.a = 1.0f; 
      GUI.color = c;	
 		switch(GameState){			
 			case GameStates.RUNNING:{					
@@ -284,27 +281,27 @@ public class GameGUI: MonoBehaviour {
             LeanTween.alpha(DialogsBgRect, 0, 0.001f);
             LeanTween.alpha(DialogsBgRect, 1.0f, 0.5f).setDelay(0.5f);
             LeanTween.move(GOBigFrameRect, new Vector2(GOBigFrameRect.rect.x, 0), 1).setEase(LeanTweenType.easeOutQuad);
-            LeanTween.move(GOSmallFrameRect, new Vector2(0.74f * h, GOSmallFrameRect.rect.y), 1f).setEase(LeanTweenType.easeOutQuad).setOnComplete((object param) => OnAnimEnd((GameStates)param)).setOnCompleteParam((object)GameStates.PAUSED);
+            LeanTween.move(GOSmallFrameRect, new Vector2(0.74f * h, GOSmallFrameRect.rect.y), 1f).setEase(LeanTweenType.easeOutQuad).setOnComplete((object param) => OnAnimEnd((GameStates)param)).setOnCompleteParam(GameStates.PAUSED);
 
         }		
 		
 		// This runs on every OnGUI pass. A new high score is written to PlayerPrefs the first time
-		// it is seen. After that bestScore equals role and no more writes happen. A missing key
+		// it is seen. After that bestScore equals currentScore and no more writes happen. A missing key
 		// counts as 0, so any positive score sets the best score.
 		int bestScore=0;
-		int role=GameControl.score;
+		int currentScore=GameControl.score;
 		if (PlayerPrefs.HasKey(GameControl.BEST_SCORE_KEY)){
 			bestScore=PlayerPrefs.GetInt(GameControl.BEST_SCORE_KEY);
 		}		
-		if(bestScore<role){
-			PlayerPrefs.SetInt(GameControl.BEST_SCORE_KEY, role);
+		if(bestScore<currentScore){
+			PlayerPrefs.SetInt(GameControl.BEST_SCORE_KEY, currentScore);
 			PlayerPrefs.Save();
 		}
 		string coinsStr=""+GameControl.coins;
-	 	string scrStr= ""+role;	
+	 	string scrStr= ""+currentScore;	
 		// The value shown is max(best, current). It is taken from the value read before the save
 		// above, so a new record shows at once.
-		string bestscrStr=""+ ((bestScore<=role) ? role : bestScore);
+		string bestscrStr=""+ ((bestScore<=currentScore) ? currentScore : bestScore);
 		// This reads the value stored by GetBestScore. GetInt gives 0 if no fetch has stored it
 		// yet.
 		string overallBestScr=""+PlayerPrefs.GetInt(GameControl.GAME_BESTSCORE_KEY);
@@ -346,12 +343,12 @@ public class GameGUI: MonoBehaviour {
         GUI.EndGroup();
 
         GUI.BeginGroup(GOSmallFrameRect.rect );
-        int widthss = (int)(GOSmallFrameRect.rect.width);
-        int heightss = (int)(GOSmallFrameRect.rect.height);
-        GUI.DrawTexture(new Rect(0, 0, widthss, heightss), SmallFrameTex);
-        GUI.DrawTexture(new Rect(0.34f * widthss, 0.25f * heightss, 0.45f * widthss, 0.13f * heightss), PlayerScoreTex);
-		GUI.DrawTexture(new Rect(0.40f * widthss, 0.55f * heightss, 0.5f * widthss, 0.2f * heightss), PlayerTopScoreTex);
-        // These labels are sized with the big frame's width and height, not widthss and heightss,
+        int smallWidth = (int)(GOSmallFrameRect.rect.width);
+        int smallHeight = (int)(GOSmallFrameRect.rect.height);
+        GUI.DrawTexture(new Rect(0, 0, smallWidth, smallHeight), SmallFrameTex);
+        GUI.DrawTexture(new Rect(0.34f * smallWidth, 0.25f * smallHeight, 0.45f * smallWidth, 0.13f * smallHeight), PlayerScoreTex);
+		GUI.DrawTexture(new Rect(0.40f * smallWidth, 0.55f * smallHeight, 0.5f * smallWidth, 0.2f * smallHeight), PlayerTopScoreTex);
+        // These labels are sized with the big frame's width and height, not smallWidth and smallHeight,
         // even though they are drawn inside the small frame's group.
         GUI.Label(new Rect(0.22f * width, 0.22f * height, 0.35f * width, 0.1f * height), scrStr, MainGUI); 
         GUI.Label(new Rect(0.28f * width, 0.44f * height, 0.35f * width, 0.1f * height), bestscrStr, MainGUI);
@@ -364,7 +361,7 @@ public class GameGUI: MonoBehaviour {
         if (StartAnimation) {
             StartAnimation = false;
             LeanTween.alpha(DialogsBgRect, 1.0f, 0.5f);
-            LeanTween.move(PauseDlgRect, new Vector2(w - 0.98f * h, PauseDlgRect.rect.y), 0.5f).setEase(LeanTweenType.easeOutQuad).setOnComplete((object param) => OnAnimEnd((GameStates)param)).setOnCompleteParam((object)GameStates.PAUSED);
+            LeanTween.move(PauseDlgRect, new Vector2(w - 0.98f * h, PauseDlgRect.rect.y), 0.5f).setEase(LeanTweenType.easeOutQuad).setOnComplete((object param) => OnAnimEnd((GameStates)param)).setOnCompleteParam(GameStates.PAUSED);
         }        
         GUI.DrawTexture(DialogsBgRect.rect, PauseBgTex);
 
@@ -372,11 +369,11 @@ public class GameGUI: MonoBehaviour {
         int width = (int)PauseDlgRect.rect.width;
         int height = (int)PauseDlgRect.rect.height;  
         GUI.DrawTexture(new Rect(0, 0, width, height), PauseDlgTex);		
-		// AddBool is set by the pause button, so this writes the "Pause" pref only once per pause.
-		if(AddBool)
+		// SavePausePref is set by the pause button, so this writes the "Pause" pref only once per pause.
+		if(SavePausePref)
 		{	
 			PlayerPrefs.SetInt("Pause", 1);
-			AddBool=false;
+			SavePausePref=false;
 		}
 			
         // Resume sets timeScale back to 1 before the slide-out. Otherwise the game would stay
@@ -416,7 +413,7 @@ public class GameGUI: MonoBehaviour {
 		if (EndAnimation) {
             EndAnimation = false;
             LeanTween.alpha(DialogsBgRect, 0, 0.5f);
-            LeanTween.move(PauseDlgRect, new Vector2(w, PauseDlgRect.rect.y), 0.5f).setEase(LeanTweenType.easeOutQuad).setOnComplete((object param) => OnAnimEnd((GameStates)param)).setOnCompleteParam((object)GameStates.RUNNING);
+            LeanTween.move(PauseDlgRect, new Vector2(w, PauseDlgRect.rect.y), 0.5f).setEase(LeanTweenType.easeOutQuad).setOnComplete((object param) => OnAnimEnd((GameStates)param)).setOnCompleteParam(GameStates.RUNNING);
          }
     }
     /// <summary>
@@ -456,8 +453,8 @@ public class GameGUI: MonoBehaviour {
 	/// </summary>
 	public virtual void SaveCoins(){
 		int prefsCoins=PlayerPrefs.GetInt(GameControl.COINS_KEY);
-		int src=GameControl.coins+prefsCoins;
-		PlayerPrefs.SetInt(GameControl.COINS_KEY, src);
+		int totalCoins=GameControl.coins+prefsCoins;
+		PlayerPrefs.SetInt(GameControl.COINS_KEY, totalCoins);
         PlayerPrefs.Save();
 	}
 	//			HUD
@@ -481,7 +478,7 @@ public class GameGUI: MonoBehaviour {
             StartAnimation = true;
             GameState = GameStates.PAUSED;
 			LeanTween.alpha(DialogsBgRect, 0, 0.5f);
-			AddBool=true;
+			SavePausePref=true;
         }
         if(isOn)
           GUI.DrawTexture(BoostBtnRect, BoostBtnSelectedTex);
@@ -497,8 +494,8 @@ public class GameGUI: MonoBehaviour {
         float width = rect.width;
         float height = rect.height;        
        
-        Rect car = new Rect(0, 0 , height,height);
-        GUI.DrawTexture(car, SpeedOMeter);
+        Rect dial = new Rect(0, 0 , height,height);
+        GUI.DrawTexture(dial, SpeedOMeter);
 
         Rect needle = new Rect(0.5f *  width - (0.06f * height * 0.5f), 0.5f *  height - 0.38f * height, 0.06f * height , 0.40f * height);
         // The needle angle is speed * 0.78 - 140 degrees. For example, 0 gives -140 and 180 gives
@@ -541,10 +538,10 @@ var scoreXmlDoc = new XmlDocument();
 			// An <error> element means the request was rejected. Only the duplicate-username
 			// message reopens the name dialog, and other errors are ignored. On success, the
 			// created name is saved.
-			XmlNodeList NodesLst = scoreXmlDoc.GetElementsByTagName("error"); 
-            if (NodesLst.Count > 0) {
-                string Error = NodesLst[0].InnerText; 
-                if (Error.Equals("A player with that username already exists")) {
+			XmlNodeList errorNodes = scoreXmlDoc.GetElementsByTagName("error"); 
+            if (errorNodes.Count > 0) {
+                string errorText = errorNodes[0].InnerText; 
+                if (errorText.Equals("A player with that username already exists")) {
                     ShowDialog = true;
                     lblString = PName + " already exists enter another name.";
                 }
@@ -639,7 +636,7 @@ var scoreXmlDoc = new XmlDocument();
     /// request is made to check it.
     /// </summary>
     public bool CheckInternet() {
-        return (!Network.player.ipAddress.ToString().Equals("0.0.0.0")) ? true : false;
+        return !Network.player.ipAddress.Equals("0.0.0.0");
     }
 
 }
