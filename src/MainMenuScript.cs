@@ -32,14 +32,14 @@ public class MainMenuScript: MonoBehaviour
 	private LTRect LevelButton;
 
 	private LTRect SoundBtnRect;
-	private LTRect TileRect;
+	private LTRect TitleRect;
 	private LTRect PlayBtnRect;
 	private LTRect AboutBtnRect;
 	private LTRect RateBtnRect;
 	private LTRect MoreAppsBtnRect;
 	private LTRect ExitBtnRect;
 
-	bool khtm;
+	bool showButtons;
 	private Texture SoundOn;
 	private Texture SoundOff;
 	public bool sound;
@@ -64,7 +64,7 @@ public class MainMenuScript: MonoBehaviour
 		tap.transform.localPosition = Vector3.zero;
 		tap.transform.localScale = Vector3.zero;
 
-		khtm = true;
+		showButtons = true;
 
 		// The size is cached once here; rects built from w and h do not follow later resolution
 		// changes, unlike the play button, which reads Screen each pass.
@@ -113,7 +113,7 @@ public class MainMenuScript: MonoBehaviour
 		// At 1280x720 this gives x 1152, y 21.6, width 76.8, height 64; the height scales with
 		// width to keep the button near square.
 		SoundBtnRect = new LTRect(0.9f*w, 0.03f*h, 0.06f*w, 0.05f*w);
-		TileRect = new LTRect(0*w, 0.075f*h, 0.55f*w, 0.206f*h);
+		TitleRect = new LTRect(0*w, 0.075f*h, 0.55f*w, 0.206f*h);
 		// The About window covers the screen; its button sits left of the sound toggle.
 		AboutWindowRect = new LTRect(0, 0, w, h);
 		AboutBtnRect = new LTRect(0.82f*w, 0.03f*h, 0.06f*w, 0.05f*w);
@@ -154,22 +154,20 @@ public class MainMenuScript: MonoBehaviour
 			GameControl.GetInstance().VolumeOn = false;
 		}
 
-		float tmpAlpha = 1f;	
-
 		Color tmpColor = GUI.color;	
 
-		tmpColor.a = tmpAlpha;	
+		tmpColor.a = 1f;	
 
 		GUI.color = tmpColor;
 
-		if (khtm && GUI.Button (new Rect(Screen.width*0.78f,Screen.height*0.7f,Screen.width*0.19f,Screen.height*.27f),"",PlayBtnStyle))
+		if (showButtons && GUI.Button (new Rect(Screen.width*0.78f,Screen.height*0.7f,Screen.width*0.19f,Screen.height*.27f),"",PlayBtnStyle))
 		{
 			// This is set before LoadLevel so the loading screen is drawn on the GUI passes that
 			// follow while level 1 loads.
 			isLoading = true;
 			Application.LoadLevel(1);
 		}
-		if (khtm && GUI.Button (AboutBtnRect.rect, "", AboutBtnStyle))
+		if (showButtons && GUI.Button (AboutBtnRect.rect, "", AboutBtnStyle))
 			showAbout = true;
 	}
 	public virtual void ShowAboutWindow ()
@@ -189,7 +187,7 @@ public class MainMenuScript: MonoBehaviour
 	{
 		// Clearing this hides the play button, because OnGUI calls ShowLoading before MapMenu in
 		// the same pass, so level loading cannot be started twice.
-		khtm = false;
+		showButtons = false;
 		GUI.DrawTexture(new Rect(0,0,w,h),LoadingTex);
 
 		MainGUI.normal.textColor = Color.white;
