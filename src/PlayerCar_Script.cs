@@ -98,8 +98,8 @@ public class PlayerCar_Script : MonoBehaviour {
 	//To Spot the edge of the bridge
 	float bridgePos;
 
-	//For Nito Boost
-	Transform NitoBoostTm,NosBoostTm;
+	//For Nitro Boost
+	Transform NitroBoostTm,NosBoostTm;
 	float NosCollectionTime;
 	bool NosTimeNoted;
 
@@ -108,7 +108,7 @@ public class PlayerCar_Script : MonoBehaviour {
 	
 	public bool HitCar = true;
 	public GameObject hitCar2;
-	bool AddBooll = true;
+	bool SaveGameOverPref = true;
 	
 	float CenterOfMassValue;
 	float steerSensitivity = 5;
@@ -128,7 +128,7 @@ public class PlayerCar_Script : MonoBehaviour {
 	public float lowPassFactor = 0.8f;
 	public bool init = true;
 	int deathCounter;
-	bool deathBool;
+	bool canCountHit;
 
 	public void Awake(){
 		//if find any object with GameController Method,we need to make it act as a singleton object
@@ -145,7 +145,7 @@ public class PlayerCar_Script : MonoBehaviour {
 	
 	// Use this for initialization
 	public void Start () {
-		deathBool = true;
+		canCountHit = true;
 		deathCounter = 0;
 		//initialisation;
 		canvasScore = GameObject.Find("Canvas/CrossingScore");
@@ -257,7 +257,7 @@ public class PlayerCar_Script : MonoBehaviour {
 
 		CoinsPyramid =GameObject.Find ("CoinPyramid").transform;
 
-		NitoBoostTm = GameObject.Find ("Nitro").transform;
+		NitroBoostTm = GameObject.Find ("Nitro").transform;
 
 
 	}
@@ -297,7 +297,6 @@ public class PlayerCar_Script : MonoBehaviour {
 	// Update is called once per frame
 	public void Update ()
 	{
-		bool truth = true;
 		Sensors ();
 		
 		// Once crashed, drive torque is cut and the rear brakes are clamped at 8000.
@@ -325,7 +324,7 @@ public class PlayerCar_Script : MonoBehaviour {
 
 		RacePedal.pixelInset = new Rect (Screen.width * 0.22f, Screen.height * 0.01f , Screen.width * 0.1f, Screen.width * 0.1f);
 	
-		if(HitCar == truth) {
+		if(HitCar) {
 			HitCarText.pixelInset = new Rect (Screen.width * 0.35f, Screen.height * 0.5f , Screen.width * 0.4f, Screen.width * 0.2f);
 		}
 		//Desktop testing
@@ -396,7 +395,7 @@ public class PlayerCar_Script : MonoBehaviour {
 			FrontRightWheel.motorTorque = ((EngineTorque / GearRatio [CurrentGear]) * input);
 			FrontLeftWheel.motorTorque = ((EngineTorque / GearRatio [CurrentGear]) * input);
 		}
-		//To stop the bike after it crossed the topspeed
+		//To stop the car after it crossed the topspeed
 		else if (CurrentSpeed > topSpeed) {
 			FrontRightWheel.motorTorque = 0;
 			FrontLeftWheel.motorTorque = 0;
@@ -490,7 +489,6 @@ public class PlayerCar_Script : MonoBehaviour {
 		}
 		
 		//Turning 2x for amount of time after converting score to some multiple plus
-		float duration;
 		// The boost lasts 2 seconds, counted from the first frame NosCollected is seen. Both flags
 		// are cleared when it expires.
 		if (GameControl.NosCollected) {
@@ -499,7 +497,6 @@ public class PlayerCar_Script : MonoBehaviour {
 				NosTimeNoted = true;
 			}
 			
-			duration = Mathf.Round ((Time.time - NosCollectionTime) * 10f) / 10f;
 			//Second value is what decides the time for power up
 			if (Time.time - NosCollectionTime < 2) {
 				GameControl.isBoosted=true;
@@ -517,31 +514,31 @@ public class PlayerCar_Script : MonoBehaviour {
 
 	public void OnCollisionEnter(Collision collision)
 	{
-		// Every contact is checked, but deathBool lets one collision add at most one hit. Any
+		// Every contact is checked, but canCountHit lets one collision add at most one hit. Any
 		// collision exit re-arms it.
 		foreach(ContactPoint contact in collision.contacts)
 		{
 			if(contact.otherCollider.name.Equals("Collider1") || contact.otherCollider.name.Equals("Collider2") )
 			{
-				if(deathBool==true)
+				if(canCountHit)
 				{
 				deathCounter++;
-					deathBool =false;
+					canCountHit =false;
 				}
 				Debug.Log (deathCounter);
 				// The third counted hit crashes the car. Later qualifying contacts play the crash
 				// sound again.
 				if(deathCounter>2)
 				{
-					crashBike();
+					crashCar();
 					
 					GameControl.GetInstance().isCrashed=true;
 					
 					//Game Over
-					if(AddBooll){
-						// AddBooll makes sure the game-over flag is written only once.
+					if(SaveGameOverPref){
+						// SaveGameOverPref makes sure the game-over flag is written only once.
 						PlayerPrefs.SetInt ("GameOver", 1);
-						AddBooll = false;
+						SaveGameOverPref = false;
 					}
 				}
 			}
@@ -552,10 +549,10 @@ public class PlayerCar_Script : MonoBehaviour {
 	public void OnCollisionExit(Collision collision)
 	{
 		
-		deathBool= true;
+		canCountHit= true;
 	}
 	
-	public void crashBike () {
+	public void crashCar () {
 		//To start the crash sound
 		audio.clip=au_crashSound;
 		// The crash sound plays over whatever the source is already playing.
@@ -733,10 +730,8 @@ public class PlayerCar_Script : MonoBehaviour {
 			// Copying the whole position keeps x and y aligned before only z is shifted.
 			HighwayTrack3.transform.position=HighwayTrack1.transform.position;		
 			
-			float posZ;
-			posZ=HighwayTrack3.transform.position.z+2556;
 			Vector3 temp=HighwayTrack3.transform.position;
-			temp.z=posZ;
+			temp.z+=2556;
 			HighwayTrack3.transform.position=temp;
 		}else	if (!Track2Placed && (Pos >= HighwayTrackPos2+100 && Pos <= HighwayTrackPos2+150)) {
 			//Making the bool true that the placement has been made
@@ -746,10 +741,8 @@ public class PlayerCar_Script : MonoBehaviour {
 			
 			HighwayTrack1.transform.position=HighwayTrack2.transform.position;
 			
-			float posZ;
-			posZ=HighwayTrack1.transform.position.z+2556;
 			Vector3 temp=HighwayTrack1.transform.position;
-			temp.z=posZ;
+			temp.z+=2556;
 			HighwayTrack1.transform.position=temp;
 		}else	if (!Track3Placed && (Pos >= HighwayTrackPos3+100 && Pos <= HighwayTrackPos3+150)) {
 			Track1Placed = false;
@@ -759,11 +752,9 @@ public class PlayerCar_Script : MonoBehaviour {
 			
 			HighwayTrack2.transform.position=HighwayTrack3.transform.position;
 			
-			float posZ;
 			//It will be placed in this position
-			posZ=HighwayTrack2.transform.position.z+2556;
 			Vector3 temp=HighwayTrack2.transform.position;
-			temp.z=posZ;
+			temp.z+=2556;
 			HighwayTrack2.transform.position=temp;
 		}
 	}
@@ -777,11 +768,11 @@ public class PlayerCar_Script : MonoBehaviour {
 		//PositioningCoinPyramid
 		switch(TrafficCoinChoice)
 		{
-		case 1:CoinsPyramid.position= new Vector3(-42.75893f,coinsYPos,Position.z +TrafficCoinZ);
+		case 1:CoinsPyramid.position= new Vector3(GameControl.CarPosRight,coinsYPos,Position.z +TrafficCoinZ);
 			break;
-		case 2:CoinsPyramid.position= new Vector3(-57.45959f,coinsYPos,Position.z +TrafficCoinZ);
+		case 2:CoinsPyramid.position= new Vector3(GameControl.CarPosCenter,coinsYPos,Position.z +TrafficCoinZ);
 			break;
-		case 3:CoinsPyramid.position= new Vector3(-72.72135f,coinsYPos,Position.z +TrafficCoinZ);
+		case 3:CoinsPyramid.position= new Vector3(GameControl.CarPosLeft,coinsYPos,Position.z +TrafficCoinZ);
 			break;
 		}
 		// The "Pyramid" object is moved to match, and the coin state is reset afterwards.
@@ -799,11 +790,11 @@ public class PlayerCar_Script : MonoBehaviour {
 		
 		switch(TrafficCoinChoice)
 		{
-		case 1:		NitoBoostTm.position= new Vector3(-42.75893f,coinsYPos,Position.z +TrafficCoinZ);
+		case 1:		NitroBoostTm.position= new Vector3(GameControl.CarPosRight,coinsYPos,Position.z +TrafficCoinZ);
 			break;
-		case 2:		NitoBoostTm.position= new Vector3(-57.45959f,coinsYPos,Position.z +TrafficCoinZ);
+		case 2:		NitroBoostTm.position= new Vector3(GameControl.CarPosCenter,coinsYPos,Position.z +TrafficCoinZ);
 			break;
-		case 3:		NitoBoostTm.position= new Vector3(-72.72135f,coinsYPos,Position.z +TrafficCoinZ);
+		case 3:		NitroBoostTm.position= new Vector3(GameControl.CarPosLeft,coinsYPos,Position.z +TrafficCoinZ);
 			break;
 		}
 		
@@ -821,11 +812,9 @@ public class PlayerCar_Script : MonoBehaviour {
 		   )
 		
 		{
-			float temp=(Input.acceleration.x!=0)?Input.acceleration.x:Input.GetAxis("Horizontal");
 			// Tilt moves the car 150 units per second for each unit of acceleration.x.
-			float tempPos= transform.position.x +Input.acceleration.x*Time.deltaTime*150;
 			Vector3 TempVector=transform.position;
-			TempVector.x=tempPos;
+			TempVector.x+=Input.acceleration.x*Time.deltaTime*150;
 			transform.position=TempVector;
 			
 			// Keyboard steering moves 50 units per second, and only while the car is inside the
@@ -833,26 +822,23 @@ public class PlayerCar_Script : MonoBehaviour {
 			if(gameObject.transform.position.x>=-79.0f)
 				if(gameObject.transform.position.x<=-38.0f)
 			{
-				float tempPos1=transform.position.x+Input.GetAxis("Horizontal")*Time.deltaTime*50;
 				Vector3 TempVector1=transform.position;
-				TempVector1.x=tempPos1;
+				TempVector1.x+=Input.GetAxis("Horizontal")*Time.deltaTime*50;
 				transform.position=TempVector1;
 			}
 			
 			//Condition to keep me from crossing boundary
 			if(gameObject.transform.position.x<-79.0f)
 			{
-				float tempPos2=-79.0f;
 				Vector3 TempVector2=transform.position;
-				TempVector2.x=tempPos2;
+				TempVector2.x=-79.0f;
 				transform.position=TempVector2;
 			}
 			
 			if(gameObject.transform.position.x>-38.0f)
 			{
-				float tempPos3=-38.0f;
 				Vector3 TempVector3=transform.position;
-				TempVector3.x=tempPos3;
+				TempVector3.x=-38.0f;
 				transform.position=TempVector3;
 			}
 		}
@@ -914,9 +900,7 @@ public class PlayerCar_Script : MonoBehaviour {
 	public void Sensors () {
 		
 		
-		Vector3 sensorPos = new Vector3(0,0,0);
-		
-		sensorPos = transform.position;
+		Vector3 sensorPos = transform.position;
 		sensorPos.y +=3;//Raising sensorposition 3 units from player position
 		RaycastHit hit;
 		
